@@ -5,9 +5,9 @@ using System;
 
 namespace UnityEngine
 {
-    public class AudioSource : Behaviour
+    public class Playable : Behaviour
     {
-        // Set by whoever builds the board: what the sound is, and how many seconds it plays.
+        // Set by whoever builds the board: what the sound or puff is, and how many seconds it plays.
         public string clip;
         public float length;
         float endTime;
@@ -21,7 +21,9 @@ namespace UnityEngine
         public void Stop() => endTime = 0;
     }
 
-    public class ParticleSystem : AudioSource { }
+    public class AudioSource : Playable { }
+
+    public class ParticleSystem : Playable { }
 
     public class Sprite : Object { }
 

@@ -8,7 +8,7 @@ using UnityEngine.UI;
 /// </summary>
 public static class Board
 {
-    public static readonly string[] callees = { "George", "Mildred", "Charlie", "Dorothy", "Walter", "Irene" };
+    static readonly string[] callees = { "George", "Mildred", "Charlie", "Dorothy", "Walter", "Irene" };
     // The specScript slots each incoming socket holds as its currentConvo, in order.
     static readonly int[][] socketSlots =
     {

@@ -160,7 +160,7 @@ public class JobTests
         game.Do("wait 0.06");
         Assert.Equal(convo.script.Substring(0, before.Length + 1), convo.scriptRead.text);
         Assert.False(convo.sendComplete);
-        game.Do("wait " + (convo.script.Length - convo.currentLetter - 2) * 0.06f);
+        game.Do(FormattableString.Invariant($"wait {(convo.script.Length - convo.currentLetter - 2) * 0.06f}"));
         Assert.True(convo.sendComplete);
         game.Do("wait 0.5");
         Assert.False(convo);
@@ -173,6 +173,8 @@ public class JobTests
         Game game = Play(1, ["space", .. Call("in4", "Dorothy"), "wait 0.5"]);
         Transform text = game.Find("convo4").transform;
         Assert.Equal(0, text.localScale.x);
+        // The light blinks red while the conversation runs.
+        Assert.Equal(0, Get<SpriteRenderer>(game, "warningLight").color.g);
         string heard = Output(game, "hold warningLight", "wait 0.2");
         Assert.Equal(0.2f, text.localScale.x);
         Assert.Contains("warningLight: press", heard);

@@ -119,7 +119,8 @@ public class Game
             foreach (SpriteRenderer renderer in shown.GetComponents<SpriteRenderer>())
                 parts.Add($"sprite {renderer.sprite?.name ?? "none"}, colour {renderer.color}");
             Vector3 scale = shown.transform.localScale;
-            foreach (Text text in shown.GetComponents<Text>().Where(t => scale.x != 0 && scale.y != 0))
+            // A text at zero scale is hidden.
+            foreach (Text text in scale.x != 0 && scale.y != 0 ? shown.GetComponents<Text>() : new Text[0])
                 parts.Add($"text at scale {scale.x:F2}: \"{text.text}\"");
             foreach (Image image in shown.GetComponents<Image>())
                 parts.Add($"image, colour {image.color}");

@@ -38,6 +38,6 @@ public class backgroundAnimation : MonoBehaviour
         timer += Time.deltaTime;
 
         //seperate headbob
-        transform.position = new Vector3(transform.position.x, transform.position.y + 0.001f * Mathf.Sin(Time.time / 2), transform.position.z);
+        transform.position = new Vector3(transform.position.x, transform.position.y + 0.06f * Mathf.Sin(Time.time / 2) * Time.deltaTime, transform.position.z);
     }
 }

@@ -53,6 +53,9 @@ public class connector : MonoBehaviour
             else
             {
                 outlet2 = null;
+                // Without the callee end the caller reaches no one.
+                outlet1.connected = string.Empty;
+                outlet1.inContact = false;
                 phoneLine.SetPosition(0, outlet1.transform.position);
                 // Both ends at the same point hides the line while only one jack is plugged in.
                 phoneLine.SetPosition(1, outlet1.transform.position);

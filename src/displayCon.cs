@@ -146,11 +146,11 @@ public class displayCon : MonoBehaviour
 
     private void OnMouseExit()
     {
-        // Dragging off while pressed counts as a release and plays the release sound.
+        // Leaving always lets go; dragging off while pressed also plays the release sound.
         if (!holdUp.isPlaying && Input.GetMouseButton(0))
         {
             holdUp.Play();
-            held = false;
         }
+        held = false;
     }
 }

@@ -14,7 +14,7 @@ public class headBob : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        // Moves by a velocity-like amount each frame, so drift depends on frame rate.
-        transform.position = new Vector3(transform.position.x, transform.position.y + 0.001f * Mathf.Sin(Time.time), transform.position.z);
+        // Moves by a velocity times deltaTime, so the bob is the same at any frame rate.
+        transform.position = new Vector3(transform.position.x, transform.position.y + 0.06f * Mathf.Sin(Time.time) * Time.deltaTime, transform.position.z);
     }
 }

@@ -14,7 +14,7 @@ public class fancyText : MonoBehaviour
     public bool complete;
     public bool end;
     public gameManager checkManager;
-    public string yike;
+    public string punctuation;
     public bool sendComplete;
     // Start is called before the first frame update
     void Start()
@@ -27,7 +27,7 @@ public class fancyText : MonoBehaviour
         script = scriptRead.text;
         sendComplete = false;
         scriptRead.text = string.Empty;
-        yike = " .,?!:…";
+        punctuation = " .,?!:…";
         checkManager = GameObject.FindGameObjectWithTag("GameController").GetComponent<gameManager>();
     }
 

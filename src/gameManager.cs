@@ -37,9 +37,9 @@ public class gameManager : MonoBehaviour
         {
             // Draws five distinct entries from myOrder without replacement; myOrder needs at least
             // five items or this throws.
-            int ran2 = UnityEngine.Random.Range(0, myOrder.Count);
-            day1RAND[i] = myOrder[ran2];
-            myOrder.RemoveAt(ran2);
+            int pick = UnityEngine.Random.Range(0, myOrder.Count);
+            day1RAND[i] = myOrder[pick];
+            myOrder.RemoveAt(pick);
             
         }
     }

@@ -9,9 +9,10 @@ using Xunit;
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 /// <summary>
-/// Each job of the game, played on the example's board with the example's commands.
+/// What the player does over the four days, played on the example's board with the example's
+/// commands.
 /// </summary>
-public class JobTests
+public class GameTests
 {
     static Game Play(int day, params string[] lines)
     {
